@@ -1,0 +1,74 @@
+using System;
+
+namespace AlraTec
+{
+	/// <summary>
+	/// Platform layer for ads and in-app purchases; gameObjectName names the receiver of native
+	/// callbacks.
+	/// </summary>
+	internal interface INativeBridge
+	{
+		bool DebugMode { get; set; }
+
+		[Obsolete("Method is obsolete and will be removed in future update!")]
+		void SetUserInfo(string userInfo);
+
+		void NewSceneEvent();
+
+		void PauseSceneEvent();
+
+		void ResumeSceneEvent();
+
+		void ApplicationInactiveEvent();
+
+		void OrientationChangeEvent();
+
+		void AddAdListener(string gameObjectName, string bannerType);
+
+		void RemoveAdListener(string gameObjectName, string bannerType);
+
+		void EnableCross(string gameObjectName);
+
+		bool IsAdDisabled();
+
+		void DisableAd(string gameObjectName);
+
+		void EnableAd(string gameObjectName);
+
+		/// <summary>
+		/// Returns whether the listener was set.
+		/// </summary>
+		bool SetInterstitialListener(string gameObjectName);
+
+		void RemoveInterstitialListener();
+
+		bool IsInterstitialReady();
+
+		void ShowInterstitial();
+
+		[Obsolete("Method is obsolete and will be removed in future update! Use ShowInterstitial instead")]
+		void ShowMandatoryInterstitial();
+
+		[Obsolete("Method is obsolete and will be removed in future update!")]
+		void ShowInterstitialOnExit();
+
+		/// <summary>
+		/// Returns the time since the last interstitial as an integer.
+		/// </summary>
+		int TimeAfterInterstitial();
+
+		void ShowRewardedVideo();
+
+		bool IsRewardedVideoReady();
+
+		int GetBannerWidth();
+
+		int GetBannerHeight();
+
+		void ShowInnerInApp();
+
+		void BuyInnerInApp();
+
+		void RestoreInnerInApp();
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class stopB : MonoBehaviour 
+{	
+	void Start (){}	
+
+	void  Update (){}
+}
