@@ -45,7 +45,7 @@ public class SavWave : MonoBehaviour
 	/// Returns the first root that exists, with a trailing slash, or an empty string when neither
 	/// exists.
 	/// </summary>
-	string GetAndroidMemoryCardPath()
+	public string GetAndroidMemoryCardPath()
 	{
 		if (Directory.Exists("/storage/sdcard0/"))
 			return "/storage/sdcard0/";

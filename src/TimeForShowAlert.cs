@@ -129,7 +129,7 @@ public class TimeForShowAlert : MonoBehaviour {
                 // the alert.
                 if (StartAdsDontAlert && !AlraTec.Ad.Banner.IsAdDisabled())
                 {
-                    AlraTec.Ad.Interstitial.ShowInterstitial();
+                    ADS_Show();
                     Debug.Log("FirstShowAds");
                 }
             }

@@ -52,6 +52,9 @@ public class micRecord : MonoBehaviour {
 		{			
 			recordingTime += Time.deltaTime;		
 			Debug.Log("dsfdsf");
+			float[] samples = new float[clip.samples];
+			clip.GetData(samples, 0);
+			GameObject.Find("WaveRenderer").GetComponent<WaveRenderer>().Redraw(samples);
 		}
 
 				
@@ -95,6 +98,7 @@ public class micRecord : MonoBehaviour {
 	}
 	
 	public void StartRecording(){
+		if (!Init()) return;
 		PlayerPrefs.SetInt("NowRecording", 1);
 		recording = true;
 		// Non-looping buffer of MAX_REC_TIME seconds at 44100 Hz.
