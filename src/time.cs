@@ -13,7 +13,7 @@ public class time : MonoBehaviour
         // Any time under one second is shown as 00:01 rather than 00:00.
         if(time > 0 & time < 1)
         {
-            return "00:01";
+            return output1 = "00:01";
         }
 
         int hours = (int)time / 3600;    // Часы : минуты : секунды = hours : min : sec

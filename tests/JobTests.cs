@@ -116,8 +116,11 @@ public class JobTests
 		{
 			Record(s, 2);
 			AudioSource source = Session.Get<AudioSource>("AUDIO_SOURCE");
+			Session.Get<AudioListenerRecorder>("Main Camera").duration = 0.3f;
+			PlayerPrefs.SetInt("rec", 1);
 			s.Run("send AlraTec OnInterstitialClosed", "click ButtonPlay", "click ButtonOutRec", "wait 0.2", "click ButtonOutPause", "wait 0.4", "click ButtonOutResume", "wait 0.18");
 			Assert.Equal(0, PlayerPrefs.GetInt("hasRec"));
+			Assert.Equal(0, PlayerPrefs.GetInt("rec"));
 			s.Run("click ButtonOutStop");
 			Assert.Equal("recorded", source.clip.name);
 			Assert.Equal(1, PlayerPrefs.GetInt("hasRec"));
