@@ -94,6 +94,7 @@ public static class Host
 		if (uiText != null) text.Append(" text=\"" + uiText.text + "\"");
 		UIRect rect = go.GetComponent<UIRect>();
 		if (rect != null) text.AppendFormat(CultureInfo.InvariantCulture, " alpha={0:0.##}", rect.alpha);
+		if (rect != null && rect.topAnchor.absolute != 0) text.Append(" top=" + rect.topAnchor.absolute);
 		UIWidget widget = go.GetComponent<UIWidget>();
 		if (widget != null && !widget.color.Equals(Color.white) && widget.color.a == 1) text.Append(" colour=" + widget.color);
 		AudioSource source = go.GetComponent<AudioSource>();

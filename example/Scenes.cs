@@ -24,6 +24,14 @@ public static class Scenes
 
 	static Sprite Art(string name) { return new Sprite { name = name }; }
 
+	static ButtonPressScript Looks(GameObject go, string active, string diactive)
+	{
+		ButtonPressScript look = go.AddComponent<ButtonPressScript>();
+		look.ActiveSprite = Art(active);
+		look.DiactiveSprite = Art(diactive);
+		return look;
+	}
+
 	static UISprite Sprite(GameObject go, string sprite, int width = 100, int height = 100)
 	{
 		var s = go.AddComponent<UISprite>();
@@ -107,18 +115,14 @@ public static class Scenes
 		GameObject rec = Obj("ButtonRec", panel, -500, -250);
 		Sprite(rec, "rec-normal");
 		rec.AddComponent<BoxCollider>();
-		ButtonPressScript recLook = rec.AddComponent<ButtonPressScript>();
-		recLook.ActiveSprite = Art("rec-pressed");
-		recLook.DiactiveSprite = Art("rec-normal");
+		Looks(rec, "rec-pressed", "rec-normal");
 		rec.AddComponent<RecordButton>();
 
 		GameObject led = Obj("RecLed", panel, -580, -250);
 		Sprite(led, "led-off", 40, 40);
 		led.AddComponent<BoxCollider>();
 		led.AddComponent<GlobalVarOnRecLed>();
-		ButtonPressScript ledLook = led.AddComponent<ButtonPressScript>();
-		ledLook.ActiveSprite = Art("led-on");
-		ledLook.DiactiveSprite = Art("led-off");
+		ButtonPressScript ledLook = Looks(led, "led-on", "led-off");
 		ledLook.LongPress = true;
 		ledLook.enabled = false;
 		led.AddComponent<RecordButton>();
@@ -137,9 +141,7 @@ public static class Scenes
 		btnStop stopper = stop.AddComponent<btnStop>();
 		stopper.Bpl = play;
 		stopper.pl = true;
-		ButtonPressScript stopLook = stop.AddComponent<ButtonPressScript>();
-		stopLook.ActiveSprite = Art("stop-pressed");
-		stopLook.DiactiveSprite = Art("stop-normal");
+		Looks(stop, "stop-pressed", "stop-normal");
 		ColorButtonOnPress stopColour = stop.AddComponent<ColorButtonOnPress>();
 		stopColour.Default = Color.white;
 		stopColour.Pressed = new Color(0.5f, 0.5f, 0.5f);

@@ -15,7 +15,7 @@ public class UIRect : MonoBehaviour
 
 	float mAlpha = 1f;
 
-	/// <summary>A panel's alpha stays within 0 and 1.</summary>
+	/// <summary>Alpha stays within 0 and 1.</summary>
 	public virtual float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp(value, 0f, 1f); } }
 }
 
@@ -25,7 +25,7 @@ public class UIWidget : UIRect
 	public int height = 100;
 	public Color color = Color.white;
 
-	public override float alpha { get { return color.a; } set { color.a = value; } }
+	public override float alpha { get { return color.a; } set { color.a = Mathf.Clamp(value, 0f, 1f); } }
 }
 
 public class UISprite : UIWidget

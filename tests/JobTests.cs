@@ -202,7 +202,7 @@ public class JobTests
 		using (var s = new Session())
 		{
 			Assert.Equal(112, Session.Get<UIWidget>("Banner").topAnchor.absolute);
-			Assert.DoesNotContain("Localization file not found", s.Run());
+			Assert.DoesNotContain("Localization file not found", s.Output);
 		}
 	}
 

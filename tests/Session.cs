@@ -52,6 +52,9 @@ public sealed class Session : IDisposable
 		return list;
 	}
 
+	/// <summary>All that the run has printed.</summary>
+	public string Output { get { return output.ToString(); } }
+
 	/// <summary>Runs the commands and returns what they printed.</summary>
 	public string Run(params string[] lines)
 	{
