@@ -9,6 +9,7 @@ using AlraTec;
 public class micRecord : MonoBehaviour {
 	
 	AudioClip clip; 
+	float[] waveSamples;
 	public bool recording;
 		
 	bool micIn; 
@@ -52,9 +53,8 @@ public class micRecord : MonoBehaviour {
 		{			
 			recordingTime += Time.deltaTime;		
 			Debug.Log("dsfdsf");
-			float[] samples = new float[clip.samples];
-			clip.GetData(samples, 0);
-			GameObject.Find("WaveRenderer").GetComponent<WaveRenderer>().Redraw(samples);
+			clip.GetData(waveSamples, 0);
+			GameObject.Find("WaveRenderer").GetComponent<WaveRenderer>().Redraw(waveSamples);
 		}
 
 				
@@ -103,6 +103,7 @@ public class micRecord : MonoBehaviour {
 		recording = true;
 		// Non-looping buffer of MAX_REC_TIME seconds at 44100 Hz.
 		clip = Microphone.Start(deviceName, false, MAX_REC_TIME, 44100);
+		waveSamples = new float[clip.samples];
 		
 		recordingTime = 0;	
 	}

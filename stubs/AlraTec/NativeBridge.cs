@@ -1,6 +1,7 @@
 // Stand-in for the ad network's native layer behind AlraTec.Ad (AlraTec.INativeBridge). It keeps
-// the receiver names it is given and calls back through them as the native side does, by
-// SendMessage to the receiver object. An interstitial stays until the host's `send` closes it.
+// the interstitial receiver's name and calls back through it as the native side does, by
+// SendMessage to the receiver object. An interstitial stays until the host's `send` closes it;
+// banner and cross-promo clicks come through `send` to the receiver names that it prints.
 using UnityEngine;
 
 namespace AlraTec
@@ -8,8 +9,6 @@ namespace AlraTec
 	internal class NativeBridge : INativeBridge
 	{
 		string interstitialReceiver;
-		string bannerReceiver;
-		string crossReceiver;
 		bool adDisabled;
 
 		public bool DebugMode { get; set; }
@@ -29,15 +28,13 @@ namespace AlraTec
 
 		public void AddAdListener(string gameObjectName, string bannerType)
 		{
-			bannerReceiver = gameObjectName;
 			Debug.Log("[ad network] " + bannerType + " shows (click: send " + gameObjectName + " OnBannerClicked)");
 		}
 
-		public void RemoveAdListener(string gameObjectName, string bannerType) { bannerReceiver = null; }
+		public void RemoveAdListener(string gameObjectName, string bannerType) { }
 
 		public void EnableCross(string gameObjectName)
 		{
-			crossReceiver = gameObjectName;
 			Debug.Log("[ad network] cross promo shows (click: send " + gameObjectName + " OnCrossClicked)");
 		}
 

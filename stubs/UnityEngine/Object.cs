@@ -296,7 +296,7 @@ namespace UnityEngine
 				object value = f.GetValue(from);
 				if (value is Object && map.ContainsKey((Object)value)) value = map[(Object)value];
 				else if (value is Array) value = ((Array)value).Clone();
-				else if (value is IList && !(value is Array)) value = Activator.CreateInstance(f.FieldType, value);
+				else if (value is IList) value = Activator.CreateInstance(f.FieldType, value);
 				f.SetValue(to, value);
 			}
 		}

@@ -22,8 +22,6 @@ namespace UnityEngine
 
 		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
 
-		public int vertexCount { get { return positions.Count; } }
-
 		public Vector3 GetPosition(int index) { return positions[index]; }
 	}
 
