@@ -69,7 +69,7 @@ public class AudioListenerRecorder : MonoBehaviour {
 			
 			if (recOutput) {
 				recOutput = false;
-				AudioClip recording = AudioClip.Create ("recorded", buffer.Count, 2, outputRate, false, false);
+				AudioClip recording = AudioClip.Create ("recorded", buffer.Count / 2, 2, outputRate, false, false);
 				recording.SetData (buffer.ToArray (), 0);
 				Play.GetComponent<AudioSource> ().clip = recording;
         PlayerPrefs.SetInt("hasRec", 1);

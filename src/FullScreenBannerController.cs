@@ -108,4 +108,10 @@ public class FullScreenBannerController : MonoBehaviour {
 	{
         EventDelegate.Add(pauseScreen.GetComponentInChildren<UIButton>().onClick, new EventDelegate.Callback(UnpauseApp)); 
 	}
+
+	private void OnDestroy()
+	{
+		AlraTec.Ad.Interstitial.Impression -= InterstitialImpression;
+		AlraTec.Ad.Banner.Click -= BannerClick;
+	}
 }

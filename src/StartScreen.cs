@@ -51,4 +51,9 @@ public class StartScreen : MonoBehaviour {
 		Application.LoadLevel(Application.loadedLevel + 1);
 	}
 
+	private void OnDestroy()
+	{
+		AlraTec.Ad.CrossClicked -= NoAds;
+	}
+
 }

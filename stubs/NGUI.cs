@@ -46,7 +46,7 @@ public class UITexture : UIWidget
 public class UIPanel : UIRect
 {
 	public Vector4 baseClipRegion;
-	public Vector2 clipSoftness;
+	public Vector2 clipSoftness = new Vector2(4f, 4f);
 
 	/// <summary>The clip region's size.</summary>
 	public float width { get { return baseClipRegion.z; } }

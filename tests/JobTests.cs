@@ -124,7 +124,7 @@ public class JobTests
 			s.Run("click ButtonOutStop");
 			Assert.Equal("recorded", source.clip.name);
 			Assert.Equal(1, PlayerPrefs.GetInt("hasRec"));
-			Assert.Equal(21 * 882 * 2, source.clip.samples);
+			Assert.Equal(21 * 882, source.clip.samples);
 			float[] data = new float[4];
 			source.clip.GetData(data, 0);
 			Assert.NotEqual(0f, data[0]);

@@ -122,6 +122,20 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void AfterATripToTheStartScreenAndBackAnAdStillPausesTheApp()
+	{
+		using (var s = new Session())
+		{
+			s.Run("click ButtonStartScreen", "wait 0.5", "key Escape", "wait 0.6");
+			Assert.DoesNotContain("Exception", s.Run("click ButtonAd"));
+			Assert.True(Session.Active("PauseScreen"));
+			Assert.True(Session.Get<AudioSource>("AUDIO_SOURCE").mute);
+			Assert.DoesNotContain("Level 2", s.Run("send AlraTec OnCrossClicked", "wait 0.1"));
+			Assert.Equal(1, Application.loadedLevel);
+		}
+	}
+
+	[Fact]
 	public void BannerSpaceScalesInPortrait()
 	{
 		using (var s = new Session(before: () => Screen.SetResolution(720, 1280, true)))
