@@ -5,6 +5,8 @@ public class AudioListenerRecorder : MonoBehaviour {
 
 	private bool recOutput;
 	private List<float> buffer;
+	// OnAudioFilterRead runs on the audio thread; this guards the buffer between the two threads.
+	private readonly object bufferLock = new object();
 
 	public bool paused;
 
@@ -44,7 +46,7 @@ public class AudioListenerRecorder : MonoBehaviour {
 	public void StartRecording()
 	{
 		buffer = new List<float>();
-		recOutput = true;
+		lock (bufferLock) recOutput = true;
 		timer = 0;
 
 	}
@@ -68,7 +70,7 @@ public class AudioListenerRecorder : MonoBehaviour {
 	{
 			
 			if (recOutput) {
-				recOutput = false;
+				lock (bufferLock) recOutput = false;
 				AudioClip recording = AudioClip.Create ("recorded", buffer.Count / 2, 2, outputRate, false, false);
 				recording.SetData (buffer.ToArray (), 0);
 				Play.GetComponent<AudioSource> ().clip = recording;
@@ -82,6 +84,7 @@ public class AudioListenerRecorder : MonoBehaviour {
 
 	void OnAudioFilterRead(float[] data, int channels)
 	{
+		lock (bufferLock)
 		if (recOutput && !paused)
 		{
 			foreach (float f in data)

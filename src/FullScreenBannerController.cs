@@ -53,6 +53,10 @@ public class FullScreenBannerController : MonoBehaviour {
 		if (AlraTec.Ad.Interstitial.IsInterstitialLoaded()) {
             AlraTec.AlraTec.OnApplicationInactive();
 		}
+		// With no interstitial loaded, the timer runs again; after a pause, UnpauseApp restarts it.
+		else if (!isTest && !IsInvoking("ShowFullScreenBanner")) {
+			StartNextBanner();
+		}
     }
 
 	public void InterstitialImpression()

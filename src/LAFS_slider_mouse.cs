@@ -21,6 +21,9 @@ public class LAFS_slider_mouse : MonoBehaviour {
 		if (Application.platform==RuntimePlatform.WindowsEditor){
 			isPC=true;
 		}
+		if (Application.platform==RuntimePlatform.OSXEditor || Application.platform==RuntimePlatform.LinuxPlayer || Application.platform==RuntimePlatform.LinuxEditor){
+			isPC=true;
+		}
 		// Only the first touch is used, so extra fingers are switched off.
 		Input.multiTouchEnabled = false;
 

@@ -12,6 +12,7 @@ public class SavWave : MonoBehaviour
 	const int bufferSize = 2048;
 
 	int pintOutputRate;
+	ushort pintChannels;
 	FileStream fileStream;
 
 	public GameObject Alert;
@@ -27,8 +28,8 @@ public class SavWave : MonoBehaviour
 			if (!path.ToLower().EndsWith(".wav"))
 			{
 				// path starts empty, so a timestamped name is always built and kept in NameRecord.
-				// "hh" is the 12-hour clock, so the name carries no AM/PM.
-				path = path + DateTime.Now.ToString("rec_MM-dd-yy_hh-mm-ss") + ".wav";
+				// "HH" is the 24-hour clock, so saves twelve hours apart get different names.
+				path = path + DateTime.Now.ToString("rec_MM-dd-yy_HH-mm-ss") + ".wav";
 				NameRecord = path;
 				Debug.Log("Start save track name = " + path);
 			}
@@ -58,10 +59,13 @@ public class SavWave : MonoBehaviour
 	IEnumerator SaveAudioFileRoutine (AudioClip clip, string path)
 	{
 		Debug.Log("Save track in Coroutine name = " + path);
-		// The header's sample rate is half the clip frequency, e.g. 44100 gives 22050.
-		pintOutputRate = clip.frequency/2;
+		// The header takes the clip's frequency and channel count.
+		pintOutputRate = clip.frequency;
+		pintChannels = (ushort)clip.channels;
 		try
 		{
+			// The recordings folder is made if the device has none.
+			Directory.CreateDirectory(Path.GetDirectoryName(path));
 			fileStream = new FileStream(path, FileMode.Create);
 			// Writes a 44-byte header with length 0 to reserve space. It is rewritten with real
 			// sizes once the data is written.
@@ -70,6 +74,7 @@ public class SavWave : MonoBehaviour
 		catch (IOException ex)
 		{
 			Debug.LogException(ex);
+			yield break;
 		}
 
 		int position = 0;
@@ -169,17 +174,17 @@ public class SavWave : MonoBehaviour
         byte[] audioFormat = BitConverter.GetBytes(one);
         fileStream.Write(audioFormat, 0, 2);
 
-        byte[] numChannels = BitConverter.GetBytes(two);
+        byte[] numChannels = BitConverter.GetBytes(pintChannels);
         fileStream.Write(numChannels, 0, 2);
 
         byte[] sampleRate = BitConverter.GetBytes(pintOutputRate);
         fileStream.Write(sampleRate, 0, 4);
 
-        byte[] byteRate = BitConverter.GetBytes(pintOutputRate * 4);
+        byte[] byteRate = BitConverter.GetBytes(pintOutputRate * pintChannels * 2);
         // sampleRate * bytesPerSample*number of channels
         fileStream.Write(byteRate, 0, 4);
 
-        ushort blockAlign = 4;
+        ushort blockAlign = (ushort)(pintChannels * 2);
         byte[] blockAlignb = BitConverter.GetBytes(blockAlign);
         fileStream.Write(blockAlignb, 0, 2);
 
@@ -197,6 +202,6 @@ public class SavWave : MonoBehaviour
 	public float GetEstimatedWavSizeMB(AudioClip clip)
 	{
 		// Two bytes per sample, header excluded, e.g. 1,000,000 samples × 2 channels ≈ 3.81 MB.
-		return (GetComponent<AudioSource>().clip.samples * GetComponent<AudioSource>().clip.channels * 2) / 1024.0f / 1024.0f;
+		return (clip.samples * clip.channels * 2) / 1024.0f / 1024.0f;
 	}
 }

@@ -220,6 +220,7 @@ public class TimeForShowAlert : MonoBehaviour {
     {
         Debug.Log("BuyNoAds");
         StartCoroutine(AnimShowAlert(false));
+        StateClick = false;
         // Restarts the interval so the alert cannot reappear for another DeltaTime seconds.
         Reset();
     }
@@ -237,6 +238,7 @@ public class TimeForShowAlert : MonoBehaviour {
     {
         GetProState = true;
         StartCoroutine(AnimShowAlert(false));
+        StateClick = false;
         Application.OpenURL(LinkPaidVersion);
         Debug.Log("GetPro");
     }
@@ -265,6 +267,12 @@ public class TimeForShowAlert : MonoBehaviour {
     private void Reset()
     {
         time = Time.time;
+    }
+
+    private void OnDestroy()
+    {
+        AlraTec.Ad.Interstitial.Finished -= Reset;
+        AlraTec.Ad.Interstitial.VideoFinished -= Reset;
     }
 
     private void DisableCollider(bool On)

@@ -40,10 +40,10 @@ public class WaveRenderer : MonoBehaviour {
 	{	
 		GameObject.Find ("MainRecordLabel").GetComponent<UILabel>().alpha = 0;
 		
-		if (kDS == -1) 
+		if (kDS != data.Length / buffer.Length) 
 		{
-			// Samples averaged per point, fixed from the first data passed. For example, 44100
-			// samples give 22 per point.
+			// Samples averaged per point, taken again whenever the data's length changes. For
+			// example, 44100 samples give 22 per point.
 			kDS = (int)((float)data.Length / (float)buffer.Length);
 		}
 		

@@ -44,6 +44,8 @@ public class JobTests
 			Assert.Equal(2.02f, Session.Get<AudioSource>("AUDIO_SOURCE").clip.length, 2);
 			Assert.True(Session.Get<RecordButton>("ButtonRec").state);
 			Assert.Equal(0, PlayerPrefs.GetInt("NowRecording"));
+			Session.Get<micRecord>("Camera").MAX_REC_TIME = 10;
+			Assert.DoesNotContain("Exception", s.Run("click ButtonRec", "wait 0.5"));
 		}
 	}
 
@@ -52,6 +54,7 @@ public class JobTests
 	{
 		using (var s = new Session())
 		{
+			Directory.Delete("Music");
 			Record(s, 1);
 			s.Run("wait 1");
 			string[] files = Directory.GetFiles("Music", "rec_*.wav");
@@ -59,8 +62,8 @@ public class JobTests
 			Assert.Matches(@"rec_\d\d-\d\d-\d\d_\d\d-\d\d-\d\d\.wav$", files[0]);
 			byte[] wav = File.ReadAllBytes(files[0]);
 			Assert.Equal(wav.Length - 8, BitConverter.ToInt32(wav, 4));
-			Assert.Equal(2, BitConverter.ToInt16(wav, 22));
-			Assert.Equal(22050, BitConverter.ToInt32(wav, 24));
+			Assert.Equal(1, BitConverter.ToInt16(wav, 22));
+			Assert.Equal(44100, BitConverter.ToInt32(wav, 24));
 			Assert.Equal(16, BitConverter.ToInt16(wav, 34));
 			Assert.Equal(wav.Length - 44, BitConverter.ToInt32(wav, 40));
 			Assert.InRange((wav.Length - 44) / 2, 44900, 45000);
@@ -278,6 +281,7 @@ public class JobTests
 			Assert.Equal(1, Session.Get<UIPanel>("RemoveAdsAlert").alpha, 3);
 			Assert.Contains(Session.Get<UILabel>("Description").text, Session.Get<TimeForShowAlert>("RemoveAdsAlert").ArrayDescription);
 			Assert.Contains("Open URL: https://example.org/recorder-pro", s.Run("click GetPro"));
+			Assert.DoesNotContain("interstitial shows", s.Run("wait 5", "click ButtonAlert", "wait 10"));
 			Assert.Contains("interstitial shows", s.Run("click ButtonAlert", "wait 5"));
 			Assert.Equal(0, Session.Get<UIPanel>("RemoveAdsAlert").alpha, 3);
 		}

@@ -232,6 +232,8 @@ namespace UnityEngine
 		{
 			Player.invokes.Add(new Player.Invocation { owner = this, method = methodName, due = Time.time + time });
 		}
+
+		public bool IsInvoking(string methodName) { return Player.invokes.Exists(i => i.owner == this && i.method == methodName); }
 	}
 
 	public class YieldInstruction { }

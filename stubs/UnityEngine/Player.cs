@@ -236,7 +236,8 @@ namespace UnityEngine
 	{
 		public static int loadedLevel { get; internal set; }
 
-		public static RuntimePlatform platform { get { return RuntimePlatform.WindowsEditor; } }
+		/// <summary>The desktop player of the system the host runs on.</summary>
+		public static RuntimePlatform platform { get { return OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer; } }
 
 		public static bool runInBackground { get; set; }
 
@@ -249,7 +250,7 @@ namespace UnityEngine
 		public static void OpenURL(string url) { Console.WriteLine("Open URL: " + url); }
 	}
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, Android, IPhonePlayer }
+	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, Android, IPhonePlayer, LinuxPlayer, LinuxEditor }
 
 	public enum SystemLanguage { Chinese, English, French, German, Italian, Japanese, Korean, Polish, Portuguese, Russian, Spanish }
 
