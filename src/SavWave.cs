@@ -168,7 +168,6 @@ public class SavWave : MonoBehaviour
 
         byte[] subChunk1 = BitConverter.GetBytes(16);
         fileStream.Write(subChunk1, 0, 4);
-        const ushort two = 2;
         const ushort one = 1;
 
         byte[] audioFormat = BitConverter.GetBytes(one);
