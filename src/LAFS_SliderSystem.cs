@@ -43,8 +43,7 @@ public class LAFS_SliderSystem : MonoBehaviour {
 	/// </summary>
 	public GameObject AddElement(bool isHorizontal=false){
 			GameObject NewElement;
-			Vector3 YKKN = new Vector3 (0, 0, 0);
-			NewElement =(GameObject)Instantiate (Obj_elemnt, YKKN, Quaternion.identity);
+			NewElement =(GameObject)Instantiate (Obj_elemnt, new Vector3 (0, 0, 0), Quaternion.identity);
 			NewElement.transform.parent = Obj_anchor.transform;
 			NewElement.transform.localScale = new Vector3 (1, 1, 1); 
 			// The new element is already a child here, so a count of 1 means it is the first one.
@@ -56,7 +55,7 @@ public class LAFS_SliderSystem : MonoBehaviour {
 				NewElement.transform.localPosition=new Vector3(0,Obj_anchor.transform.GetChild(Obj_anchor.transform.childCount-2).transform.localPosition.y-Obj_elemnt.GetComponent<UISprite>().height,0);
 			}
 			SliderUp (true, 1, 0);
-			return NewElement.gameObject;
+			return NewElement;
 	}
 	public bool isY_slide;
 	private float Vy_min;

@@ -32,7 +32,7 @@ public class Shop : MonoBehaviour, IStoreListener
     public static System.Action OnRestore = null;
 
 
-    public bool isСonnected;
+    public bool isConnected;
 
     private int m_SelectedItemIndex = -1;
 
@@ -157,7 +157,7 @@ public class Shop : MonoBehaviour, IStoreListener
     {
         if (!AlphaTest) yield return StartCoroutine(ProcessCheckInternetConnection());
 
-        if (isСonnected && !AlphaTest && isInitialized)
+        if (isConnected && !AlphaTest && isInitialized)
         {
             Debug.Log("Buy package = " + id);
 
@@ -294,8 +294,8 @@ public class Shop : MonoBehaviour, IStoreListener
 
         StartCoroutine(WaitForRequest(www));
         yield return StartCoroutine(WaitForRequest(www));
-        Debug.Log("Connect = " + isСonnected);
-        if (!isСonnected)
+        Debug.Log("Connect = " + isConnected);
+        if (!isConnected)
         {
             NoInternet();
         }
@@ -306,11 +306,11 @@ public class Shop : MonoBehaviour, IStoreListener
         yield return www;
         if (www.error == null)
         {
-            isСonnected = true;
+            isConnected = true;
         }
         else
         {
-            isСonnected = false;
+            isConnected = false;
         }
     }
 

@@ -44,7 +44,7 @@ public class WaveRenderer : MonoBehaviour {
 		{
 			// Samples averaged per point, taken again whenever the data's length changes. For
 			// example, 44100 samples give 22 per point.
-			kDS = (int)((float)data.Length / (float)buffer.Length);
+			kDS = data.Length / buffer.Length;
 		}
 		
 		if (!ready) 

@@ -76,9 +76,9 @@ public class micRecord : MonoBehaviour {
 	{
 		// Keeps only the recorded part: samples per second times elapsed seconds. For example,
 		// 44100 × 2.5 s = 110250 samples.
-		int	savetest  = (int)(clip.samples / clip.length * recordingTime);
+		int	recordedSamples  = (int)(clip.samples / clip.length * recordingTime);
 		
-		float[] sampleData = new float[savetest];
+		float[] sampleData = new float[recordedSamples];
 		clip.GetData(sampleData , 0);
 		// Rebuilt as mono at 44100 Hz, the rate passed to Microphone.Start.
 		clip = AudioClip.Create("RecordedSound", sampleData.Length, 1, 44100, false, false);

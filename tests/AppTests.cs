@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-/// <summary>One short test for each job of the app, through the host's scenes and commands.</summary>
-public class JobTests
+/// <summary>One short test for each thing the app does, through the host's scenes and commands.</summary>
+public class AppTests
 {
 	static string Record(Session s, float seconds)
 	{
