@@ -32,7 +32,7 @@ public class Shop : MonoBehaviour, IStoreListener
     public static System.Action OnRestore = null;
 
 
-    public bool isConnected;
+    public bool isСonnected;
 
     private int m_SelectedItemIndex = -1;
 
@@ -157,7 +157,7 @@ public class Shop : MonoBehaviour, IStoreListener
     {
         if (!AlphaTest) yield return StartCoroutine(ProcessCheckInternetConnection());
 
-        if (isConnected && !AlphaTest && isInitialized)
+        if (isСonnected && !AlphaTest && isInitialized)
         {
             Debug.Log("Buy package = " + id);
 
@@ -294,8 +294,8 @@ public class Shop : MonoBehaviour, IStoreListener
 
         StartCoroutine(WaitForRequest(www));
         yield return StartCoroutine(WaitForRequest(www));
-        Debug.Log("Connect = " + isConnected);
-        if (!isConnected)
+        Debug.Log("Connect = " + isСonnected);
+        if (!isСonnected)
         {
             NoInternet();
         }
@@ -306,11 +306,11 @@ public class Shop : MonoBehaviour, IStoreListener
         yield return www;
         if (www.error == null)
         {
-            isConnected = true;
+            isСonnected = true;
         }
         else
         {
-            isConnected = false;
+            isСonnected = false;
         }
     }
 
