@@ -126,7 +126,7 @@ namespace UnityEngine
 			}
 			foreach (MonoBehaviour mb in scripts)
 			{
-				if (mb.alive && mb.enabled && mb.gameObject.activeInHierarchy && Player.Has(mb, "OnAudioFilterRead")) Player.Call(mb, "OnAudioFilterRead", buffer, 2);
+				if (Player.Runs(mb)) Player.Call(mb, "OnAudioFilterRead", buffer, 2);
 			}
 		}
 	}

@@ -119,8 +119,6 @@ namespace UnityEngine
 			return found;
 		}
 
-		internal static bool Has(MonoBehaviour mb, string name) { return Find(mb.GetType(), name) != null; }
-
 		/// <summary>Calls a script's method by name; an exception is logged and the frame goes on.</summary>
 		internal static object Call(MonoBehaviour mb, string name, params object[] args)
 		{
@@ -145,7 +143,7 @@ namespace UnityEngine
 			}
 		}
 
-		static bool Runs(MonoBehaviour mb) { return mb.alive && mb.enabled && mb.gameObject.activeInHierarchy; }
+		internal static bool Runs(MonoBehaviour mb) { return mb.alive && mb.enabled && mb.gameObject.activeInHierarchy; }
 
 		static List<MonoBehaviour> Scripts()
 		{
